@@ -56,7 +56,7 @@ namespace GenericClass
             try
             {
                 string psMsgError = string.Empty;
-                var byteEncrypt = new AES().Encrypt(Encoding.ASCII.GetBytes(String), _encryptionKey, _iv, ref psMsgError);
+                var byteEncrypt = new AES().Encrypt(Encoding.UTF8.GetBytes(String), _encryptionKey, _iv, ref psMsgError);
                 if (!string.IsNullOrEmpty(psMsgError))
                     throw new Exception(psMsgError);
                 return Convert.ToBase64String(byteEncrypt);
