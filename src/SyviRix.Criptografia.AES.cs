@@ -23,10 +23,10 @@ namespace SyviRix.Criptografia
         {
             try
             {
+                var keyBytes = Encoding.ASCII.GetBytes(key);
+                var ivBytes = Encoding.ASCII.GetBytes(iv);
                 using (var aes = Aes.Create())
-                using (var transform = encrypt
-                           ? aes.CreateEncryptor(Encoding.ASCII.GetBytes(key), Encoding.ASCII.GetBytes(iv))
-                           : aes.CreateDecryptor(Encoding.ASCII.GetBytes(key), Encoding.ASCII.GetBytes(iv)))
+                using (var transform = encrypt ? aes.CreateEncryptor(keyBytes, ivBytes) : aes.CreateDecryptor(keyBytes, ivBytes))
                     return transform.TransformFinalBlock(data, 0, data.Length);
             }
             catch (Exception ex)
