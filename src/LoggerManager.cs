@@ -83,13 +83,18 @@ namespace GenericClass
             SetKlazz();
         }
 
+        private static readonly object SetupLock = new object();
+
         public static void CheckKlazz()
         {
-            Hierarchy h = (Hierarchy)LogManager.GetRepository();
-            if (h.GetAppenders().Any(z=>z.Name== LoggerName))
-                SetKlazz();
-            else
-                InitLogger();
+            lock (SetupLock)
+            {
+                Hierarchy h = (Hierarchy)LogManager.GetRepository();
+                if (h.GetAppenders().Any(z=>z.Name== LoggerName))
+                    SetKlazz();
+                else
+                    InitLogger();
+            }
         }   
 
         public static void Setup()
@@ -143,7 +148,7 @@ namespace GenericClass
                 break;
             }
 
-            log4net.GlobalContext.Properties["Klazz"] = t;
+            log4net.ThreadContext.Properties["Klazz"] = t;
         }
 
         public static void ChangeUser(string user)

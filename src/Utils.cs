@@ -112,6 +112,8 @@ namespace GenericClass
                 xrq.AddHeader("Content-Type", "application/json");
                 xrq.AddParameter("application/json", serielize, ParameterType.RequestBody);
                 var response = client.Execute(xrq);
+                if (!response.IsSuccessful)
+                    throw response.ErrorException ?? new Exception($"{(int)response.StatusCode} {response.StatusDescription}: {response.Content}");
                 return response.Content;
             }
             catch (Exception ex)
@@ -165,7 +167,7 @@ namespace GenericClass
         {
             if (url.ToLower().StartsWith("https"))
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             }
 
             var a = new AjaxResponse();
@@ -175,14 +177,14 @@ namespace GenericClass
                 var req = (HttpWebRequest)WebRequest.Create(url);
                 req.Method = method;
                 req.ContentType = "application/json";
-                req.ContentLength = json.Length;
+                req.ContentLength = Encoding.UTF8.GetByteCount(json);
                 if (timeout > 0)
                     req.Timeout = 60000 * timeout;
                 if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(pass))
                     req.Credentials = new NetworkCredential(user, pass);
 
                 using (Stream stream = req.GetRequestStream())
-                using (StreamWriter writer = new StreamWriter(stream, Encoding.ASCII))
+                using (StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false)))
                 {
                     writer.Write(json);
                 }

@@ -73,19 +73,21 @@ namespace GenericClass.Tests
             var received = Served(() => reply = Utils.GetCustomRestContent("GeneraCodigo", "{\"id\":1}"));
             Assert.Equal(("POST", "/codigos/GeneraCodigo", "{\"id\":1}"), received);
             Assert.Equal("{\"codigo\":\"A1\"}", reply);
+            Assert.ThrowsAny<Exception>(() => Utils.GetCustomRestContent("GeneraCodigo", "{}"));
         }
 
         [Fact]
         public void SendCustomRequestGivesTheReplyOrTheFailure()
         {
             AjaxResponse response = null;
-            var received = Served(() => response = Utils.SendCustomRequest("PUT", "http://127.0.0.1:18023/codigos/Envio", "", "", "{\"a\":2}", 1));
-            Assert.Equal(("PUT", "/codigos/Envio", "{\"a\":2}"), received);
+            var received = Served(() => response = Utils.SendCustomRequest("PUT", "http://127.0.0.1:18023/codigos/Envio", "", "", "{\"a\":\"año\"}", 1));
+            Assert.Equal(("PUT", "/codigos/Envio", "{\"a\":\"año\"}"), received);
             Assert.True(response.Success);
             Assert.Equal("{\"codigo\":\"A1\"}", (string)response.ReturnedObject);
 
-            response = Utils.SendCustomRequest("POST", "http://127.0.0.1:1/", "", "", "{}");
+            response = Utils.SendCustomRequest("POST", "https://127.0.0.1:1/", "", "", "{}");
             Assert.False(response.Success);
+            Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & SecurityProtocolType.Ssl3);
             Assert.False(string.IsNullOrWhiteSpace(response.Mensaje));
         }
 
