@@ -28,14 +28,14 @@ namespace GenericClass
             }
         }
 
-        public string Decrypt(string String)
+        public string Decrypt(string text)
         {
             try
             {
                 try
                 {
                     string psMsgError = string.Empty;
-                    var b = new AES().Decrypt(Convert.FromBase64String(String), _encryptionKey, _iv, ref psMsgError );
+                    var b = new AES().Decrypt(Convert.FromBase64String(text), _encryptionKey, _iv, ref psMsgError );
                     if (!string.IsNullOrEmpty(psMsgError))
                         throw new Exception(psMsgError);
                     return Encoding.UTF8.GetString(b, 0, b.Length);
@@ -51,12 +51,12 @@ namespace GenericClass
             }
         }
 
-        public string Encrypt(string String)
+        public string Encrypt(string text)
         {
             try
             {
                 string psMsgError = string.Empty;
-                var byteEncrypt = new AES().Encrypt(Encoding.UTF8.GetBytes(String), _encryptionKey, _iv, ref psMsgError);
+                var byteEncrypt = new AES().Encrypt(Encoding.UTF8.GetBytes(text), _encryptionKey, _iv, ref psMsgError);
                 if (!string.IsNullOrEmpty(psMsgError))
                     throw new Exception(psMsgError);
                 return Convert.ToBase64String(byteEncrypt);
@@ -79,22 +79,22 @@ namespace GenericClass
 
                 total /= tamano;
 
-                int foo = (int)(total * tamano);
-                string bar = "";
-                string encoded = (foo + 123000).ToString("X");
+                int seed = (int)(total * tamano);
+                string key = "";
+                string encoded = (seed + 123000).ToString("X");
 
-                bar += encoded;
+                key += encoded;
                 int cont = 25;
 
-                while (bar.Length < 32)
+                while (key.Length < 32)
                 {
-                    encoded = (foo + (cont * 15000)).ToString("X");
-                    bar += encoded;
+                    encoded = (seed + (cont * 15000)).ToString("X");
+                    key += encoded;
                     cont += 25;
                 }
 
-                bar = iv == true ? bar.Substring(bar.Length - 16, 16) : bar.Substring(0, 32);
-                return bar;
+                key = iv ? key.Substring(key.Length - 16, 16) : key.Substring(0, 32);
+                return key;
             }
             catch (Exception ex)
             {
@@ -109,11 +109,11 @@ namespace GenericClass
         {
             using (var inputStream = new MemoryStream(Encoding.UTF8.GetBytes(str)))
             {
-                using (var outpuStream = new MemoryStream())
+                using (var outputStream = new MemoryStream())
                 {
-                    using (var gZipStream = new GZipStream(outpuStream, CompressionMode.Compress))
+                    using (var gZipStream = new GZipStream(outputStream, CompressionMode.Compress))
                         inputStream.CopyTo(gZipStream);
-                    return Convert.ToBase64String(outpuStream.ToArray());
+                    return Convert.ToBase64String(outputStream.ToArray());
                 }
             }
         }
@@ -137,8 +137,8 @@ namespace GenericClass
 
             using (var output = new MemoryStream())
             {
-                using (var Zip = new DeflateStream(output, CompressionMode.Compress))
-                    Zip.Write(input, 0, input.Length);
+                using (var deflateStream = new DeflateStream(output, CompressionMode.Compress))
+                    deflateStream.Write(input, 0, input.Length);
 
                 return Convert.ToBase64String(output.ToArray());
             }
@@ -148,8 +148,8 @@ namespace GenericClass
         {
             using (var output = new MemoryStream())
             {
-                using (var Zip = new DeflateStream(output, CompressionMode.Compress))
-                    Zip.Write(enc, 0, enc.Length);
+                using (var deflateStream = new DeflateStream(output, CompressionMode.Compress))
+                    deflateStream.Write(enc, 0, enc.Length);
 
                 return Convert.ToBase64String(output.ToArray());
             }
@@ -159,8 +159,8 @@ namespace GenericClass
         {
             using (var output = new MemoryStream())
             {
-                using (var Zip = new DeflateStream(output, CompressionMode.Compress))
-                    Zip.Write(enc, 0, enc.Length);
+                using (var deflateStream = new DeflateStream(output, CompressionMode.Compress))
+                    deflateStream.Write(enc, 0, enc.Length);
 
                 return Convert.ToBase64String(output.ToArray());
             }
