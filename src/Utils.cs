@@ -14,7 +14,6 @@ using Syvirix.DAL;
 using Syvirix.DatosUsuario;
 using SyviRix.WsUsuarios;
 using SyviRix.WsUsuarios.Persistencia;
-using GenericClass;
 using Usuario = Syvirix.DatosUsuario.Usuario;
 
 namespace GenericClass
@@ -50,8 +49,8 @@ namespace GenericClass
 
         public static void ConexionBd(int proyectoId)
         {
-            var b = new BusinessWsUsuarios();
-            CadenaConexion = b.CargaConexionDiccionario(proyectoId.ToString());
+            var business = new BusinessWsUsuarios();
+            CadenaConexion = business.CargaConexionDiccionario(proyectoId.ToString());
         }
 
         public static string GetAttributeFrom(object instance, string propertyName, CustomDataAttribute dataAttribute)
@@ -75,20 +74,20 @@ namespace GenericClass
 
         private void MethodDummyForIncludeAssembly()
         {
-            var s = CDataAccessLayer.CommandTimeout;
-            var u = new Usuario();
-            var Sec = new System.Security.Authentication.AuthenticationException();
-            var bata = new Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ByteArrayTypeConverter();
-            var log = new Microsoft.Practices.EnterpriseLibrary.Logging.LoggingException();
-            var obj = new Microsoft.Practices.ObjectBuilder.Builder();
+            var commandTimeout = CDataAccessLayer.CommandTimeout;
+            var usuario = new Usuario();
+            var authenticationException = new System.Security.Authentication.AuthenticationException();
+            var byteArrayTypeConverter = new Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ByteArrayTypeConverter();
+            var loggingException = new Microsoft.Practices.EnterpriseLibrary.Logging.LoggingException();
+            var builder = new Microsoft.Practices.ObjectBuilder.Builder();
         }
 
-        public static string RandomGuid(int lenght)
+        public static string RandomGuid(int length)
         {
             var cod = Guid.NewGuid().ToString().Replace("-", "");
-            if (cod.Length > lenght)
-                return string.Join("", cod.Take(lenght));
-            return $"{cod}{RandomGuid(lenght - cod.Length)}";
+            if (cod.Length > length)
+                return string.Join("", cod.Take(length));
+            return $"{cod}{RandomGuid(length - cod.Length)}";
         }
 
         public static IEnumerable<FieldInfo> GetAllFieldsNested(Type klazz)
@@ -96,7 +95,7 @@ namespace GenericClass
             return klazz.GetNestedTypes().SelectMany(GetAllFieldsNested).Concat(klazz.GetFields(BindingFlags.NonPublic | BindingFlags.Instance));
         }
 
-        public static string GetCustomRestContent(string method, string serielize)
+        public static string GetCustomRestContent(string method, string json)
         {
             try
             {
@@ -108,10 +107,10 @@ namespace GenericClass
                 urlCodigo = urlCodigo.EndsWith("/") ? urlCodigo : urlCodigo + "/";
                 var client = new RestClient(urlCodigo + method);
                 client.Timeout = -1;
-                var xrq = new RestRequest(Method.POST);
-                xrq.AddHeader("Content-Type", "application/json");
-                xrq.AddParameter("application/json", serielize, ParameterType.RequestBody);
-                var response = client.Execute(xrq);
+                var request = new RestRequest(Method.POST);
+                request.AddHeader("Content-Type", "application/json");
+                request.AddParameter("application/json", json, ParameterType.RequestBody);
+                var response = client.Execute(request);
                 if (!response.IsSuccessful)
                     throw response.ErrorException ?? new Exception($"{(int)response.StatusCode} {response.StatusDescription}: {response.Content}");
                 return response.Content;
@@ -132,10 +131,10 @@ namespace GenericClass
                 return connectionString;
             if (ObtenerTipoBd() != eTipoBD.SQLServer)
                 return connectionString;
-            var b = new BusinessWsUsuarios();
+            var business = new BusinessWsUsuarios();
             var respuesta = new Respuesta();
-            var connectionstring = b.CargaPWD_XMLCFG(ref respuesta);
-            connectionString = new SqlConnectionStringBuilder(connectionString) { Password = connectionstring }.ConnectionString;
+            var password = business.CargaPWD_XMLCFG(ref respuesta);
+            connectionString = new SqlConnectionStringBuilder(connectionString) { Password = password }.ConnectionString;
 
             return connectionString;
         }
@@ -170,7 +169,7 @@ namespace GenericClass
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             }
 
-            var a = new AjaxResponse();
+            var ajaxResponse = new AjaxResponse();
 
             try
             {
@@ -194,15 +193,15 @@ namespace GenericClass
                     if (stream != null)
                         using (StreamReader reader = new StreamReader(stream))
                         {
-                            a.ReturnedObject = reader.ReadToEnd(); a.Success = true;
+                            ajaxResponse.ReturnedObject = reader.ReadToEnd(); ajaxResponse.Success = true;
                         }
             }
             catch (Exception ex)
             {
                 LoggerManager.LogError("Error del sistema: {0}", ex);
-                a.Mensaje = ex.Message;
+                ajaxResponse.Mensaje = ex.Message;
             }
-            return a;
+            return ajaxResponse;
         }
 
         public static T ExtractDataFromDataRow<T>(DataRow dr, string column)
@@ -217,8 +216,7 @@ namespace GenericClass
                 object outResult = dr[column];
                 if (outResult.GetType() == typeof(DBNull))
                 {
-                    T t = default(T);
-                    return (T)t;
+                    return default(T);
                 }
                 if (columndr.DataType == typeOf)
                     return (T)outResult;
