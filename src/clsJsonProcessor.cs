@@ -715,7 +715,7 @@ namespace GenericClass
 		private Dictionary<string, object> log = new Dictionary<string, object>();
 		#endregion
 
-		#region Public Fileds
+		#region Public Fields
 
 		/// <summary>
 		/// Replaced by GetAndCheckRequiredData with only the requested fields plus showlog and
@@ -815,22 +815,22 @@ namespace GenericClass
 		/// <summary>
 		/// Crear una tupla con el nombre, tipo y si el campo es requerido o no para el metodo GetAndCheckRequiredData
 		/// </summary>
-		/// <param name="s"></param>
-		/// <param name="t"></param>
-		/// <param name="b"></param>
+		/// <param name="name"></param>
+		/// <param name="type"></param>
+		/// <param name="required"></param>
 		/// <returns></returns>
-		public Tuple<string, Type, bool> TupleData(string s, Type t, bool b)
+		public Tuple<string, Type, bool> TupleData(string name, Type type, bool required)
 		{
 			// Item1 is the key read from the inner data and the name in requestObj, Item2 the type
 			// it is converted to, and Item3 whether it is required.
-			return new Tuple<string, Type, bool>(s, t, b);
+			return new Tuple<string, Type, bool>(name, type, required);
 		}
 
-		public void AddLog(string m, object o)
+		public void AddLog(string name, object value)
 		{
 			// Add throws on a duplicate key, so each log entry needs a distinct name within one
 			// run.
-			log.Add(m, o);
+			log.Add(name, value);
 		}
 
 		/// <summary>
@@ -925,29 +925,29 @@ namespace GenericClass
 											sberrors.AppendLine("No se especifico el parametro " + i.Key + " o esta vacio");
 											break;
 										}
-									case int a when (int)o > 0:
+									case int a when a > 0:
 										{
 											break;
 										}
-									case int a when (int)o <= 0:
-										{
-											sberrors.AppendLine("No se especifico el parametro " + i.Key + " o es menor/igual a 0");
-											break;
-										}
-									case long a when (long)a > 0:
-										{
-											break;
-										}
-									case long a when (long)a <= 0:
+									case int a when a <= 0:
 										{
 											sberrors.AppendLine("No se especifico el parametro " + i.Key + " o es menor/igual a 0");
 											break;
 										}
-									case decimal a when (decimal)a > 0:
+									case long a when a > 0:
 										{
 											break;
 										}
-									case decimal a when (decimal)a <= 0:
+									case long a when a <= 0:
+										{
+											sberrors.AppendLine("No se especifico el parametro " + i.Key + " o es menor/igual a 0");
+											break;
+										}
+									case decimal a when a > 0:
+										{
+											break;
+										}
+									case decimal a when a <= 0:
 										{
 											sberrors.AppendLine("No se especifico el parametro " + i.Key + " o es menor/igual a 0");
 											break;
@@ -973,7 +973,7 @@ namespace GenericClass
 			// "RutaDll", because Add throws on a duplicate name and this line is outside the try.
 			expando.Add("showlog", GetInner<bool>("showlog"));
 			expando.Add("RutaDll", GetInner<string>("RutaDll"));
-			requestObj = (ExpandoObject)expando;
+			requestObj = expando;
 			// All problems are reported together in one exception, one line per field, instead of
 			// stopping at the first one.
 			if (sberrors.Length > 0)
