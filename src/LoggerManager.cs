@@ -139,16 +139,16 @@ namespace GenericClass
         {
             var stackTrace = new StackTrace();
             StackFrame[] stackFrames = stackTrace.GetFrames();
-            string t = string.Empty;
+            string caller = string.Empty;
             foreach (var stack in stackFrames)
             {
                 if (stack.GetMethod().ReflectedType == null) continue;
                 if (stack.GetMethod().ReflectedType.Name.Contains(new StackFrame().GetMethod().DeclaringType.Name)) continue;
-                t = stack.GetMethod().ReflectedType.Name + "." + stack.GetMethod().Name;
+                caller = stack.GetMethod().ReflectedType.Name + "." + stack.GetMethod().Name;
                 break;
             }
 
-            log4net.ThreadContext.Properties["Klazz"] = t;
+            log4net.ThreadContext.Properties["Klazz"] = caller;
         }
 
         public static void ChangeUser(string user)
