@@ -75,26 +75,28 @@ namespace GenericClass
 
         private static ILog Logger => LogManager.GetLogger(LoggerName);
 
+        private static readonly object SetupLock = new object();
+
         private static void InitLogger()
         {
             if (log4net.GlobalContext.Properties["Usuario"] == null)
                 log4net.GlobalContext.Properties["Usuario"] = LoggerName;
-            Setup();
+            lock (SetupLock)
+            {
+                // Another thread may have added the appender while this one waited.
+                if (!((Hierarchy)LogManager.GetRepository()).GetAppenders().Any(z => z.Name == LoggerName))
+                    Setup();
+            }
             SetKlazz();
         }
 
-        private static readonly object SetupLock = new object();
-
         public static void CheckKlazz()
         {
-            lock (SetupLock)
-            {
-                Hierarchy h = (Hierarchy)LogManager.GetRepository();
-                if (h.GetAppenders().Any(z=>z.Name== LoggerName))
-                    SetKlazz();
-                else
-                    InitLogger();
-            }
+            Hierarchy h = (Hierarchy)LogManager.GetRepository();
+            if (h.GetAppenders().Any(z=>z.Name== LoggerName))
+                SetKlazz();
+            else
+                InitLogger();
         }   
 
         public static void Setup()
