@@ -176,16 +176,16 @@ namespace GenericClass
                 var req = (HttpWebRequest)WebRequest.Create(url);
                 req.Method = method;
                 req.ContentType = "application/json";
-                req.ContentLength = Encoding.UTF8.GetByteCount(json);
+                var body = Encoding.UTF8.GetBytes(json);
+                req.ContentLength = body.Length;
                 if (timeout > 0)
                     req.Timeout = 60000 * timeout;
                 if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(pass))
                     req.Credentials = new NetworkCredential(user, pass);
 
                 using (Stream stream = req.GetRequestStream())
-                using (StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false)))
                 {
-                    writer.Write(json);
+                    stream.Write(body, 0, body.Length);
                 }
 
                 //Send request
